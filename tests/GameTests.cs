@@ -68,6 +68,12 @@ public class GameTests
     {
         Play("E", "", "E");
         Assert.Equal(0.02f, Get<PlayerControler>("Player").timer, 4);
+        // A frame with no fixed step.
+        Play();
+        Time.deltaTime = 0.01f;
+        Feed("E");
+        Time.deltaTime = 0.02f;
+        Assert.True(Get<PlayerControler>("Player").timerStart);
     }
 
     [Fact]
@@ -97,9 +103,10 @@ public class GameTests
     [InlineData("mouse=615,255", ArrowPointer.AlignmentScreenpoint.LeftMiddle)]
     [InlineData("mouse=-105,255", ArrowPointer.AlignmentScreenpoint.RightMiddle)]
     [InlineData("mouse=975,255", ArrowPointer.AlignmentScreenpoint.BottomMiddle)]
+    [InlineData("mouse=15,255", ArrowPointer.AlignmentScreenpoint.TopRight)]
     public void ArrowStandsOnTheSideOfItsTarget(string look, ArrowPointer.AlignmentScreenpoint side)
     {
-        Play(look);
+        Play(look, "");
         Assert.Equal(side, Get<ArrowPointer>("Player").ScreenpointToAlign);
     }
 

@@ -60,19 +60,21 @@ public class ArrowPointer : MonoBehaviour
         pivot = new Vector2(rect.xMin + rect.width * 0.5f, rect.yMin + rect.height * 0.5f);
     }
     AlignmentScreenpoint ObjectPositionGet(){
-        if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y < 25 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > -25){
+        // The turn from the player to the target, in -245..115, the range that the sides are told in.
+        float difference = (cameraa.transform.eulerAngles.y - transform.eulerAngles.y + 360 + 245) % 360 - 245;
+        if(difference < 25 && difference > -25){
             return (AlignmentScreenpoint.TopMiddle);
-        }else if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y< -25 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > -70){
+        }else if(difference < -25 && difference > -70){
             return (AlignmentScreenpoint.TopLeft);
-        }else if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y < 70 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > 25){
+        }else if(difference < 70 && difference > 25){
             return (AlignmentScreenpoint.TopRight);
-        }else if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y < -70 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > -115){
+        }else if(difference < -70 && difference > -115){
             return (AlignmentScreenpoint.LeftMiddle);
-        }else if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y < -115 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > -160){
+        }else if(difference < -115 && difference > -160){
             return (AlignmentScreenpoint.BottomLeft);
-        }else if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y < 115 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > 70 || cameraa.transform.eulerAngles.y - transform.eulerAngles.y < -245 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > -300){
+        }else if(difference < 115 && difference > 70 || difference < -245 && difference > -300){
             return (AlignmentScreenpoint.RightMiddle);
-        }else if(cameraa.transform.eulerAngles.y - transform.eulerAngles.y < -200 && cameraa.transform.eulerAngles.y - transform.eulerAngles.y > -245){
+        }else if(difference < -200 && difference > -245){
             return (AlignmentScreenpoint.BottomRight);
         }else{
             return (AlignmentScreenpoint.BottomMiddle);
@@ -80,6 +82,7 @@ public class ArrowPointer : MonoBehaviour
     }
     void FixedUpdate() {
         cameraa.transform.LookAt(obj.transform.position);
+        UpdateSettings();
     }
     private Rect rect;
     private Vector2 pivot;

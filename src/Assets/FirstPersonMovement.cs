@@ -19,7 +19,7 @@ public class PlayerControler : MonoBehaviour
     public bool timerStart;
     public bool finished;
     public float highscore = 999.0f;
-    void FixedUpdate()
+    void Update()
     {
         //Get mouse input, transform it to 3D space and add it to rotation
         lastMouse = Input.mousePosition - lastMouse;

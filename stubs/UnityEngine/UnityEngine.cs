@@ -167,12 +167,16 @@ public class CharacterController : Component
     }
 }
 
-// The frame loop, that the host calls once per fixed step.
+// The frame loop, that the host calls once per frame: a fixed step for each 0.02 s of time gone by, then the frame.
 public static class PlayerLoop
 {
+    static float fixedTime;
+
     public static void Step()
     {
-        foreach (var message in new[] { "FixedUpdate", "LateUpdate", "OnGUI" })
+        for (fixedTime += Time.deltaTime; fixedTime >= 0.02f; fixedTime -= 0.02f)
+            Send(null, "FixedUpdate");
+        foreach (var message in new[] { "Update", "LateUpdate", "OnGUI" })
             Send(null, message);
         if (SceneManager.next < 0)
             return;
@@ -192,7 +196,7 @@ public static class PlayerLoop
 
 public static class Application
 {
-    public static bool isEditor => true;
+    public static bool isEditor => false;
     public static event Action quitting;
     public static void Quit() => quitting?.Invoke();
 }
@@ -205,7 +209,7 @@ public static class Screen
 
 public static class Time
 {
-    public static float deltaTime => 0.02f;
+    public static float deltaTime = 0.02f;
 }
 
 public enum KeyCode { E, Escape }
