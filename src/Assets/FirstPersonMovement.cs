@@ -7,8 +7,8 @@ public class PlayerControler : MonoBehaviour
     public float speed = 6.0F;
     public float jumpSpeed = 8.0F;
     public float gravity = 20.0F;
-    public float camSens = 1.0F*0.25f;
-    public float maxDistance = 1.0f+2.0f; 
+    public float camSens = 0.25f;
+    public float maxDistance = 3.0f;
     private Vector3 moveDirection = Vector3.zero;
     private Vector3 lastMouse = new Vector3(255, 255, 255);
     public CharacterController characterController;
