@@ -23,7 +23,6 @@ public class PortalCamera : MonoBehaviour
         }else{
             transform.position = new Vector3(portalTo.position.x,-portalTo.position.y,portalTo.position.z) - new Vector3(playerOffsetFromPortal.x,-playerOffsetFromPortal.y,playerOffsetFromPortal.z);
         }
-        float portalRotationalDifference = Quaternion.Angle(portalTo.rotation, lookAtPortal.rotation);
         transform.LookAt(portalTo.transform.position);
     }
 }

@@ -42,8 +42,6 @@ public struct Quaternion
         return new Quaternion { x = cy * sx * cz + sy * cx * sz, y = sy * cx * cz - cy * sx * sz, z = cy * cx * sz - sy * sx * cz, w = cy * cx * cz + sy * sx * sz };
     }
 
-    public static float Angle(Quaternion a, Quaternion b) => MathF.Acos(MathF.Min(MathF.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w), 1)) * 360 / MathF.PI;
-
     public static Vector3 operator *(Quaternion q, Vector3 v)
     {
         var u = new Vector3(q.x, q.y, q.z);
